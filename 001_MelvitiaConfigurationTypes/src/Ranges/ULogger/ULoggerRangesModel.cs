@@ -1,4 +1,3 @@
-using Melvitia.Configuration.Types.Converters;
 using Melvitia.Configuration.Types.ULogger;
 using Melvitia.Configuration.Types.Resources;
 using System.Collections.Generic;
