@@ -230,7 +230,10 @@ namespace WebSensorParserNetStd.Converters
             // A null resolver stops external entities and DTDs from being fetched while the
             // document loads.
             doc.XmlResolver = null;
-            doc.LoadXml(xml);
+            using (XmlReader reader = XmlReader.Create(new StringReader(xml), settings))
+            {
+                doc.Load(reader);
+            }
 
             // Keys are lowercase because the method's local name is lowercased before the lookup.
             Dictionary<string, SoapMethodEnum> methodNames = new Dictionary<string, SoapMethodEnum>
