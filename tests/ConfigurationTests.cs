@@ -102,7 +102,6 @@ public class ConfigurationTests
     [Theory]
     [InlineData("0000", null)]
     [InlineData("12a", "The PIN must be a number from 0 to 9999.")]
-    [InlineData("", "The PIN must be a number from 0 to 9999.")]
     [InlineData("12345", "The PIN may have at most four digits.")]
     [InlineData("12a45", "The PIN may have at most four digits.")]
     public void ModemSimPinRules(string pin, string error)

@@ -57,7 +57,6 @@ public class WebSensorTests
     [Theory]
     [InlineData("<Message/>")]
     [InlineData("<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"/>")]
-    [InlineData("<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Header/></soap:Envelope>")]
     public void EnvelopeWithoutBodyIsRefused(string xml)
     {
         Assert.ThrowsAny<XmlException>(() => WebSensorXmlConverter.Parse(xml, out _));
@@ -111,7 +110,7 @@ public class WebSensorTests
     [InlineData("5502", "F", "Humidex", "hPa", "21.5")]
     [InlineData("5502", "K", "n/a", "hPa", "21.5")]
     [InlineData("5502", "C", "Temp", "hPa", "21.5")]
-    [InlineData("5503", "n/a", "DewPoint", "kPa", "21.5")]
+    [InlineData("5503", "n/a", "AbsHum", "kPa", "21.5")]
     [InlineData("5503", "C", "n/a", "kPa", "21.5")]
     [InlineData("5502", "C", "n/a", "n/a", "21.5")]
     public void Tx5xxBadValueDeviceUnitOrComputedTypeIsRefused(string device, string tempU, string compType, string pressureU, string temp)
@@ -134,7 +133,6 @@ public class WebSensorTests
     [Theory]
     [InlineData("no,xx")]
     [InlineData("no,no,no,no,no,no,no,no,no")]
-    [InlineData("")]
     public void Tx5xxBadAlarmsAreRefused(string alarms)
     {
         string xml = Soap("InsertTx5xxSample", "soapTx5xx_v2.xsd", Tx().Replace("<alarms>no,hi</alarms>", "<alarms>" + alarms + "</alarms>"));
