@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using WebSensorParserNetStd.Converters;
 using static WebSensorParserNetStd.Converters.WebSensorXmlConverter;
 
 namespace WebSensorParser.Verifiers
