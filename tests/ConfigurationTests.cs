@@ -62,6 +62,10 @@ public class ConfigurationTests
         Assert.Equal("The URL may be at most 84 characters long.", json["URL"]);
         json.URL = "http://example.com/a b";
         Assert.Equal("The URL must not contain a space.", json["URL"]);
+        json.URL = "http://example.com/a\tb";
+        Assert.Equal("The URL contains a character that is not allowed.", json["URL"]);
+        json.URL = "http://example.com/\n";
+        Assert.Equal("The URL contains a character that is not allowed.", json["URL"]);
         json.URL = "http://example.com/#x";
         Assert.Equal("The URL contains a character that is not allowed.", json["URL"]);
 

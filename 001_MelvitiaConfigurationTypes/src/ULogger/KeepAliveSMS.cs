@@ -464,11 +464,11 @@ namespace Melvitia.Configuration.Types.ULogger
         private string ValidateURL()
         {
             // Because of the "*", an empty URL also passes this pattern.
-            string URLRegEx = @"^([a-zA-Z0-9\s-_:;%!=+\.\?/])*$";
+            string URLRegEx = @"^([a-zA-Z0-9-_:;%!=+\.\?/])*\z";
             if (URL.Length > LEN_MODEM_JSON_URL)
                 return string.Format(StrLocal.ExcMessage3, LEN_MODEM_JSON_URL);
-            // A space is reported with its own message before the regex runs, because "\s" inside
-            // the character class would otherwise let whitespace through.
+            // A space is reported with its own message before the regex runs; any other whitespace
+            // fails the regex.
             if (URL.Contains(" "))
                 return StrLocal.URLSpaceError;
             if (!System.Text.RegularExpressions.Regex.IsMatch(URL, URLRegEx))
