@@ -227,8 +227,8 @@ namespace WebSensorParserNetStd.Converters
 
 
             var doc = new XmlDocument();
-            // A null resolver stops external entities and DTDs from being fetched while the
-            // document loads.
+            // The reader's settings refuse any DTD, so no external entity is fetched while the
+            // document loads through it.
             doc.XmlResolver = null;
             using (XmlReader reader = XmlReader.Create(new StringReader(xml), settings))
             {
