@@ -23,14 +23,4 @@ namespace WebSensorParser.Verifiers
                 throw new ParseException(GetType().Name + ": device " + device + " is not supported");
         }
     }
-
-    /// <summary>
-    /// The P85xx device check under the name the P8xxx binary-input parser uses.
-    /// </summary>
-    public class P8xxxBinInVerif : P85xxDiag
-    {
-        public P8xxxBinInVerif(ushort device) : base(device)
-        {
-        }
-    }
 }

@@ -135,7 +135,7 @@ namespace WebSensorParser.Verifiers
 
         // currently the logic from P85xx is not changed to take P8x into account.
         // Therefore, to make this work, we must create "P85xx" instance to check supported device.
-        var p85xx = new P8xxxBinInVerif((ushort)v.Device);
+        var p85xx = new P85xxDiag((ushort)v.Device);
         // Device support is checked only after CheckAll, since v.Device is set by it.
         p85xx.CheckDeviceIsSupported();
 
