@@ -84,14 +84,14 @@ namespace Melvitia.Configuration.Types.Ranges.ULogger
             {
                 return new Dictionary<byte, string>()
                 {
-                    { (byte)(0), "On/Off"},
-                    { (byte)(1), "Off/On"},
-                    { (byte)(2), "Open/CLS"},
-                    { (byte)(3), "CLS/Open"},
-                    { (byte)(4), "0/1"},
-                    { (byte)(5), "1/0"},
-                    { (byte)(6), "L/H"},
-                    { (byte)(7), "H/L"},
+                    { 0, "On/Off"},
+                    { 1, "Off/On"},
+                    { 2, "Open/CLS"},
+                    { 3, "CLS/Open"},
+                    { 4, "0/1"},
+                    { 5, "1/0"},
+                    { 6, "L/H"},
+                    { 7, "H/L"},
                 };
             }
         }
@@ -580,7 +580,7 @@ namespace Melvitia.Configuration.Types.Ranges.ULogger
 
                 // Version 7 needs both remote configuration support in the firmware and a modem
                 // version outside the MODEM_VER_M66_2G set. Either condition alone leaves it out.
-                if(ulogger.FwSupportsRemoteConf && !ConfigurationULogger.MODEM_VER_M66_2G.Contains((Data as ConfigurationULogger).ModemVer))
+                if(ulogger.FwSupportsRemoteConf && !ConfigurationULogger.MODEM_VER_M66_2G.Contains(ulogger.ModemVer))
                 {
                     jsonVersionList.Add(7, StrLocal.VersionStr + " 7 (" + StrLocal.SinceStr + " FW 2.0.0)");
                 }
