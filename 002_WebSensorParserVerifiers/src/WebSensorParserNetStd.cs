@@ -101,9 +101,9 @@ namespace WebSensorParser.Verifiers
         // Analog channels pass their value as the text value ("v"), because CheckValue reads only
         // textVal. Binary channels pass "v" in the unused slot and an empty text value.
         foreach (XmlNode chch in methodNode.ChildNodes)
-          if (CheckChNode(chch, out bool isBin, out int chw))
+          if (CheckChNode(chch, out bool isBin, out int chNum))
             if (!isBin)
-              v.SetSoapChanPars(chw, // int chNum,
+              v.SetSoapChanPars(chNum, // int chNum,
               ParserBase.GetChildNodeByName(chch, "e").InnerText, // string soapEnabled,
               ParserBase.GetChildNodeByName(chch, "n").InnerText, // string soapName,
               ParserBase.GetChildNodeByName(chch, "u").InnerText, // string soapUnit,
@@ -116,7 +116,7 @@ namespace WebSensorParser.Verifiers
               "0", // string soapUnused,
               ParserBase.GetChildNodeByName(chch, "a").InnerText); // string soapAlarm
             else
-              v.SetSoapChanPars(chw, // int chNum,
+              v.SetSoapChanPars(chNum, // int chNum,
               ParserBase.GetChildNodeByName(chch, "e").InnerText, // string soapEnabled,
               ParserBase.GetChildNodeByName(chch, "n").InnerText, // string soapName,
               "", // string soapUnit,
@@ -199,7 +199,7 @@ namespace WebSensorParser.Verifiers
       alarmLo = false; // Not even defined
       // Binary channels report only a high alarm, and only for "ac"; the low alarm is always
       // false.
-      alarmHi = ((input == "ac") ? true : false);
+      alarmHi = input == "ac";
     }
 
   }
@@ -336,8 +336,8 @@ namespace WebSensorParser.Verifiers
             var al = ParseHelper.String(sc.A, "channel[" + sc.ChNum + "].alarm", 2, 2, "^(no|hi|lo)$");
             // Channel N maps to bit N-1, so channels 1..5 use bits 0..4 and fit in a byte; "lo"
             // sets the bit here and any other alarm value clears it.
-            AlarmsLo = (byte)Melvitia.Utils.ConvertUtils.Numerics.SetBit(AlarmsLo, sc.ChNum - 1, (al == "lo") ? true : false);
-            AlarmsHi = (byte)Melvitia.Utils.ConvertUtils.Numerics.SetBit(AlarmsHi, sc.ChNum - 1, (al == "hi") ? true : false);
+            AlarmsLo = (byte)Melvitia.Utils.ConvertUtils.Numerics.SetBit(AlarmsLo, sc.ChNum - 1, al == "lo");
+            AlarmsHi = (byte)Melvitia.Utils.ConvertUtils.Numerics.SetBit(AlarmsHi, sc.ChNum - 1, al == "hi");
           }
         }
       // Throws when no enabled channel has a known unit; this includes messages that have no
