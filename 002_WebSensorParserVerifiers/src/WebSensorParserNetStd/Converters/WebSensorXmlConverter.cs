@@ -202,10 +202,8 @@ namespace WebSensorParserNetStd.Converters
                 ValidationFlags = XmlSchemaValidationFlags.ProcessIdentityConstraints | XmlSchemaValidationFlags.ReportValidationWarnings,
                 Schemas = schemas
             };
-#pragma warning disable CS0618 // Type or member is obsolete
             // Any validation error or warning throws, so a message with a warning is rejected.
             settings.ValidationEventHandler += (s, e) =>
-#pragma warning restore CS0618 // Type or member is obsolete
             {
                 throw new XmlException("Schema validation error: " + e.Message);
             };
